@@ -134,6 +134,7 @@ public class ControllerArcade : MonoBehaviour
 	/// </summary>
 	void Awake()
     {
+        arcadescript = this;
         // Each level block sets the objective text, the arrow count, the score goal (which is also
         // the coin reward), the slingshot position and the level's scenery. A level outside 1–30
         // matches no block.

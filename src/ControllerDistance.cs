@@ -488,7 +488,7 @@ public class ControllerDistance : MonoBehaviour
                 if (bonusTargetActive)
                 {
                     
-                    SoundController.data.PlayBonusSound();
+                    SoundController.data.PlayBonusOpen();
                 }
                 
                 break;
@@ -501,7 +501,7 @@ public class ControllerDistance : MonoBehaviour
                 if (bonusAimActive)
                 {
                     
-                    SoundController.data.PlayBonusSound();
+                    SoundController.data.PlayBonusOpen();
                 }
              
                 break;

@@ -86,7 +86,7 @@ public class ControllerTimeAttack : MonoBehaviour
 
     void Update()
     {
-        if (GameController.data.gameState == GameController.GameState.play)
+        if (GameController.data.gameState == GameController.State.InGame)
         {
             // The fill drains by gameSpeed percent per second, e.g. gameSpeed 5 takes 20 seconds
             // to empty a full bar.
@@ -437,7 +437,7 @@ public class ControllerTimeAttack : MonoBehaviour
                 UpdateLamps();
                 if (bonusTargetActive)
                 {
-                    SoundController.data.PlayBonusSound();
+                    SoundController.data.PlayBonusOpen();
                 }
                 break;
             case "aimBonus":
@@ -448,7 +448,7 @@ public class ControllerTimeAttack : MonoBehaviour
                 UpdateLamps();
                 if (bonusAimActive)
                 {
-                    SoundController.data.PlayBonusSound();
+                    SoundController.data.PlayBonusOpen();
                 }
                 break;
         }

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// One run of the start (example/), with HOME at a folder of its own unless one is handed on.
+public class Session
+{
+    public readonly string Home;
+    public readonly List<string> Lines = new List<string>();
+
+    public Session(string home = null)
+    {
+        Home = home ?? Directory.CreateTempSubdirectory("archery").FullName;
+        Environment.SetEnvironmentVariable("HOME", Home);
+        Lines.AddRange(Host.Start());
+    }
+
+    public List<string> Run(params string[] commands)
+    {
+        List<string> output = new List<string>();
+        foreach (string command in commands) output.AddRange(Host.Run(command));
+        Lines.AddRange(output);
+        return output;
+    }
+
+    public string Show(string field) => Run("show " + field).First(l => l.StartsWith(field + " = ")).Substring(field.Length + 3);
+
+    public string Pref(string key) => Run("prefs").FirstOrDefault(l => l.StartsWith(key + " = "))?.Substring(key.Length + 3);
+
+    public bool Printed(string line) => Lines.Any(l => l == line || l.StartsWith(line + " (x"));
+}
