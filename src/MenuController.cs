@@ -363,6 +363,25 @@ public class MenuController : MonoBehaviour
         isLevels = false;
     }
 
+    public void Level_Btn(int level)
+    {
+        // unlocklevel is the highest level won, so the level after it is the last one open.
+        if (level > PlayerPrefs.GetInt("unlocklevel") + 1)
+        {
+            return;
+        }
+
+        GameManager.Instance.Selected_Level = level;
+        Loading_Screen.SetActive(true);
+        SceneManager.LoadScene("My_Arcade_Mode");
+    }
+
+    public void Equip_Bow_Btn(int bow)
+    {
+        PlayerPrefs.SetInt("UseBow", bow);
+        PlayerPrefs.SetInt("Equiped", 1);
+    }
+
     public void Open_Shop()   //shop btn
     {
         Panel_Shop.SetActive(true);
