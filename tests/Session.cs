@@ -30,5 +30,15 @@ public class Session
 
     public string Pref(string key) => Run("prefs").FirstOrDefault(l => l.StartsWith(key + " = "))?.Substring(key.Length + 3);
 
+    // Equips a bow, opens the level from the menu's level panel and presses Play.
+    public void StartLevel(int level)
+    {
+        UnityEngine.PlayerPrefs.SetInt("unlocklevel", level - 1);
+        Run("call MenuController.Equip_Bow_Btn 1", "call MenuController.Level_Btn " + level, "wait 2.5", "call ControllerArcade.StartPlay");
+    }
+
+    // Draws for 1.2 s, releases, and the arrow enters what.
+    public List<string> Shoot(string what) => Run("shoot 0.1 -0.05", "hit " + what, "wait 2");
+
     public bool Printed(string line) => Lines.Any(l => l == line || l.StartsWith(line + " (x"));
 }
