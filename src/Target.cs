@@ -8,14 +8,14 @@ public class Target : MonoBehaviour
 {
     Animator thisAnimator;
 
-    void Start()
+    void Awake()
     {
         this.thisAnimator = this.GetComponent<Animator>();
     }
 
     /// <summary>
     /// Ids 1–4 map to animator states, and any other id leaves the current state. Call only after
-    /// Start has fetched the Animator.
+    /// Awake has fetched the Animator.
     /// </summary>
     public void SetTargetMode(Int32 mode_id)
     {

@@ -1,0 +1,41 @@
+using System.Linq;
+using Xunit;
+
+public class HostTests
+{
+    [Fact]
+    public void EveryGameplaySceneRunsTenSecondsWithoutAnException()
+    {
+        foreach (string scene in new[] { "2", "3", "4", "5" })
+        {
+            Session game = new Session();
+            game.Run("call MenuController.Equip_Bow_Btn 1", "call MenuController.LoadScene " + scene, "wait 10");
+            Assert.DoesNotContain(game.Lines, l => l.StartsWith("exception:") || l.StartsWith("error:"));
+        }
+    }
+
+    [Fact]
+    public void SkippingTheHelpStartsPlayAtOnceInEveryMode()
+    {
+        foreach ((string scene, string controller) in new[] { ("2", "ControllerArcade"), ("4", "ControllerDistance"), ("5", "ControllerTimeAttack") })
+        {
+            Session game = new Session();
+            game.Run("call MenuController.Equip_Bow_Btn 1", "call MenuController.LoadScene " + scene, "wait 0.5",
+                "call " + controller + ".ToggleNoShowAgain", "call GameController.Restart", "wait 0.5");
+            Assert.Equal("InGame", game.Show("GameController.gameState"));
+            Assert.Equal("inactive", game.Show(controller + ".PanelStart"));
+            Assert.DoesNotContain(game.Lines, l => l.StartsWith("exception:"));
+        }
+    }
+
+    [Fact]
+    public void ACommandNamingNothingPrintsAnErrorAndRepeatedLinesAreCounted()
+    {
+        Session game = new Session();
+        Assert.Equal(new[] { "> call Nothing.Here", "error: no such type Nothing" }, game.Run("call Nothing.Here"));
+        Assert.Contains("error: no public method MenuController.Nope", game.Run("call MenuController.Nope"));
+        Assert.Contains("error: no field MenuController.nope", game.Run("show MenuController.nope"));
+        Assert.Contains("error: no Shooter in the scene", game.Run("hit 10"));
+        Assert.Contains("log: Starting , till nothing is pressed (x31)", game.Run("call MenuController.LoadScene 4", "wait 1"));
+    }
+}
