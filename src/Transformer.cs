@@ -50,24 +50,28 @@ public class Transformer : MonoBehaviour
 
     void Update()
     {
-        if (scaling && (scaleElapsed += Time.deltaTime) >= 0f)
+        // A tween still in its delay has a negative elapsed time, so it stays at its start.
+        if (scaling)
         {
-            // vibrato swings out and back; the swings past the start scale are scaled by elasticity.
+            scaleElapsed += Time.deltaTime;
             float perc = Mathf.Clamp(scaleElapsed / scaleTime, 0f, 1f);
+            // vibrato swings out and back; the swings past the start scale are scaled by elasticity.
             float swing = Mathf.Sin(Mathf.PI * vibrato * perc);
             transform.localScale = scaleFrom + scalePunch * (swing < 0f ? swing * elasticity : swing);
             scaling = perc < 1f;
         }
 
-        if (rotating && (rotateElapsed += Time.deltaTime) >= 0f)
+        if (rotating)
         {
+            rotateElapsed += Time.deltaTime;
             float perc = Mathf.Clamp(rotateElapsed / rotateTime, 0f, 1f);
             transform.localEulerAngles = rotateFrom + rotateBy * perc;
             rotating = perc < 1f;
         }
 
-        if (moving && (moveElapsed += Time.deltaTime) >= 0f)
+        if (moving)
         {
+            moveElapsed += Time.deltaTime;
             float perc = Mathf.Clamp(moveElapsed / moveTime, 0f, 1f);
             GetComponent<RectTransform>().anchoredPosition = moveFrom + (moveTo - moveFrom) * perc;
             moving = perc < 1f;

@@ -117,7 +117,7 @@ namespace UnityEngine
         }
 
         // Calls a message method (private too) by name; an exception in it is printed and the caller goes on.
-        public static bool Call(object target, string method, params object[] args)
+        internal static bool Call(object target, string method, params object[] args)
         {
             Type type = target.GetType();
             if (!methods.TryGetValue((type, method, args.Length), out MethodInfo m))

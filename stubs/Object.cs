@@ -110,8 +110,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-
         public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
 
         internal Component Copy() => (Component)MemberwiseClone();
@@ -172,8 +170,6 @@ namespace UnityEngine
         }
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
-
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
 

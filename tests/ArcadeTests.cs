@@ -73,6 +73,20 @@ public class ArcadeTests
     }
 
     [Fact]
+    public void TheScorePopUpAppearsTurnsUprightAndVanishes()
+    {
+        Session game = new Session();
+        game.StartLevel(1);
+        game.Run("shoot 0.1 -0.05", "hit 9", "wait 0.15");
+        Transform popUp = ControllerArcade.arcadescript.pop_t_targetScore.transform;
+        Assert.Equal("9", ControllerArcade.arcadescript.pop_t_targetScore.text);
+        Assert.InRange(popUp.localScale.x, 0.5f, 1f);
+        game.Run("wait 1");
+        Assert.InRange(popUp.localScale.x, -0.001f, 0.001f);
+        Assert.InRange(Mathf.Cos(popUp.localEulerAngles.z * Mathf.Deg2Rad), 0.999f, 1.001f);
+    }
+
+    [Fact]
     public void BreakingTheFiveBottlesOfLevelTwoWinsIt()
     {
         Session game = new Session();
