@@ -255,6 +255,7 @@ public class Shooter : MonoBehaviour {
                 {
                     this.outOfscreen = true;
                     this.isPressed = false;
+                    this.isTouch = false;
                     this.ClearAim();
                 }
                 else

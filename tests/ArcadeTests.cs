@@ -35,6 +35,8 @@ public class ArcadeTests
         game.Run("wait 2", "shoot 0.49 0 1.2");
         Assert.Equal("False", game.Show("Shooter.isArrowShooted"));
         Assert.Equal("False", game.Show("Shooter.isPressed"));
+        game.Run("wait 2", "shoot 0.1 -0.05 0.5");
+        Assert.Equal("False", game.Show("Shooter.isArrowShooted"));
 
         game.Run("wait 2");
         Assert.Contains("sound: arrowShots[0] (x2)", game.Run("shoot 0.1 -0.05 1.2"));
