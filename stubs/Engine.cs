@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         public static readonly List<string> Output = new List<string>();
         public static bool quitRequested;
-        public static float realTime, scaledTime;
+        internal static float realTime, scaledTime;
         static int frame;
         static bool deferred;
         static string pendingScene;
