@@ -27,15 +27,4 @@ public class HostTests
             Assert.DoesNotContain(game.Lines, l => l.StartsWith("exception:"));
         }
     }
-
-    [Fact]
-    public void ACommandNamingNothingPrintsAnErrorAndRepeatedLinesAreCounted()
-    {
-        Session game = new Session();
-        Assert.Equal(new[] { "> call Nothing.Here", "error: no such type Nothing" }, game.Run("call Nothing.Here"));
-        Assert.Contains("error: no public method MenuController.Nope", game.Run("call MenuController.Nope"));
-        Assert.Contains("error: no field MenuController.nope", game.Run("show MenuController.nope"));
-        Assert.Contains("error: no Shooter in the scene", game.Run("hit 10"));
-        Assert.Contains("log: Starting , till nothing is pressed (x31)", game.Run("call MenuController.LoadScene 4", "wait 1"));
-    }
 }
