@@ -39,6 +39,4 @@ public class Session
 
     // Draws for 1.2 s, releases, and the arrow enters what.
     public List<string> Shoot(string what) => Run("shoot 0.1 -0.05", "hit " + what, "wait 2");
-
-    public bool Printed(string line) => Lines.Any(l => l == line || l.StartsWith(line + " (x"));
 }
