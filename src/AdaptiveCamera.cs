@@ -32,7 +32,7 @@ public class AdaptiveCamera : MonoBehaviour {
         instance = this;
         thisCamera = GetComponent<Camera>();
         GotoFPV();
-        Time.timeScale = fpvMode ? 1f : 1.5f;
+        Time.timeScale = GameController.data.fpvMode ? 1f : 1.5f;
         shooter.UpdateAim();
 	}
 	void LateUpdate () {

@@ -134,8 +134,8 @@ public class Arrow : MonoBehaviour
             {
                 case "target":
                     SoundController.data.PlayArrowHitTarget();
-                    Instantiate(SlingHitParticle, gameObject.transform.position, gameObject.transform.rotation);
-                    SlingHitParticle.transform.localRotation = Quaternion.Euler(0, 0, 270);
+                    GameObject hitParticle = Instantiate(SlingHitParticle, gameObject.transform.position, gameObject.transform.rotation);
+                    hitParticle.transform.localRotation = Quaternion.Euler(0, 0, 270);
                     print(other.gameObject.tag);
                     Handheld.Vibrate();
                     break;

@@ -138,9 +138,8 @@ public class Controller1V1 : MonoBehaviour
             PanelStart.SetActive(false);
         }
 
-        // The removal call is made twice in a row.
         AdmobAds.Ads.RemoveTopCentreBanner();
-        AdmobAds.Ads.RemoveTopCentreBanner();
+        AdmobAds.Ads.RemoveBottomCentreBanner();
 
     }
 
@@ -153,12 +152,14 @@ public class Controller1V1 : MonoBehaviour
             PanelStart.SetActive(true);
 
             // With neither UseBow nor UseArrow set above zero, the method returns here. The
-            // banners and the delayed Play button are then skipped, so the panel stays open
-            // without them.
+            // banners are then skipped, and only the delayed Play button comes.
             if (PlayerPrefs.GetInt("UseBow") > 0 || PlayerPrefs.GetInt("UseArrow") > 0)
                 Speaker.Speak(Arcade_Starting_Text.text, null, Speaker.VoiceForName(VoiceName));
             else
+            {
+                Invoke("wait_to_play", 2);
                 return;
+            }
 
 
             AdmobAds.Ads.ShowTopCentreBanner();
@@ -468,9 +469,9 @@ public class Controller1V1 : MonoBehaviour
     void ArrowCompleted()
     {
        
-        // Hands the turn to the other player. A new arrow spawns while either player has arrows
-        // left, even if the incoming player has none.
-        if (playerturn1 == true)
+        // Hands the turn to the other player while that player has arrows left; otherwise the
+        // shooter keeps it. A new arrow spawns while either player has arrows left.
+        if (playerturn1 == true && currentArrows2Count > 0 || playerturn2 == true && currentArrowsCount == 0)
         {
             playerturn1 = false;
             playerturn2 = true;
@@ -482,7 +483,7 @@ public class Controller1V1 : MonoBehaviour
             Player1_Column.GetComponent<DOTweenVisualManager>().enabled = false;
             Player2_Column.GetComponent<DOTweenVisualManager>().enabled = true;
 
-        } else if (playerturn2 == true)
+        } else
         {
             playerturn2 = false;
             playerturn1 = true;

@@ -566,7 +566,7 @@ public class ControllerArcade : MonoBehaviour
 			PanelStart.SetActive(false);
 		}
         AdmobAds.Ads.RemoveTopCentreBanner();
-        AdmobAds.Ads.RemoveTopCentreBanner();
+        AdmobAds.Ads.RemoveBottomCentreBanner();
     }
 	/// <summary>
 	/// gameplayint and isArrowStay are set before ResetData spawns the first arrow.

@@ -95,8 +95,8 @@ public class ControllerDistance : MonoBehaviour
 
     void Start()
     {
-        ResetData();
         lastRecord = 0f;
+        ResetData();
         GameManager.Instance.isArrowStay = false;
     }
 
@@ -127,11 +127,12 @@ public class ControllerDistance : MonoBehaviour
             if (PlayerPrefs.GetInt("UseBow") > 0 || PlayerPrefs.GetInt("UseArrow") > 0)
             {
                 // The intro is only read aloud if a bow or arrow has been chosen; otherwise the
-                // method returns and the Play button stays hidden.
+                // method returns after scheduling the Play button.
                 Crosstales.RTVoice.Speaker.Speak(Distance_Starting_Text.text, (AudioSource)null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
             }
             else
             {
+                Invoke("wait_to_play", 2f);
                 return;
             }
             // The Play button appears two seconds after the intro starts.
@@ -371,6 +372,7 @@ public class ControllerDistance : MonoBehaviour
         }
        else if(distance >= 22 && distance < 25)
         {
+            WindImgs[2].SetActive(false);
             WindImgs[3].SetActive(false);
             WindImgs[4].SetActive(true);
         }

@@ -92,14 +92,14 @@ public class ControllerTimeAttack : MonoBehaviour
             // to empty a full bar.
             timeProgress.fillAmount -= gameSpeed * Time.deltaTime / 100;
             // Image.fillAmount is clamped at 0, so this exact comparison is reached. lastArrow
-            // makes completion fire once.
+            // makes completion fire once; an arrow in flight completes it through GameOver.
             if (timeProgress.fillAmount == 0 && !lastArrow)
             {
                 lastArrow = true;
                 ClockSound.Stop();
-                GameController.data.Complete ();
+                if (!shooter.isArrowShooted) GameController.data.Complete ();
             }
-            if (!ClockSound.isPlaying)
+            if (!ClockSound.isPlaying && !lastArrow)
             {
                 ClockSound.Play();
             }
@@ -145,6 +145,7 @@ public class ControllerTimeAttack : MonoBehaviour
             }
             else
             {
+                Invoke("wait_to_play", 2f);
                 return;
             }
             Invoke("wait_to_play", 2f);

@@ -50,9 +50,9 @@ public class GameController : MonoBehaviour
         // method opens the start panel.
         BroadcastMessage("ShowPanelStart");
 
-        // A time scale of 1.5 is the third-person speed. SwitchViewMode and TogglePause use the
-        // same 1.5 versus 1 split, so keep all three in step.
-        Time.timeScale = 1.5f;
+        // A time scale of 1.5 is the third-person speed and 1 the bow view's. SwitchViewMode and
+        // TogglePause use the same 1.5 versus 1 split, so keep all three in step.
+        Time.timeScale = fpvMode ? 1f : 1.5f;
         sensivitySlider.value = IO.data.sensivity;
         Player_Name.text = PlayerPrefs.GetString("PlayerName").ToString();
 
@@ -67,9 +67,7 @@ public class GameController : MonoBehaviour
             TogglePause();
         }
 
-        // GetKey fires on every frame the key is held, so holding R reloads the scene again on
-        // each frame.
-        if (Input.GetKey(KeyCode.R))
+        if (Input.GetKeyDown(KeyCode.R))
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }

@@ -138,13 +138,13 @@ public class Shooter : MonoBehaviour {
         {
             if (Input.GetMouseButtonDown(0) && !this.isPressed)
             {
-                isTouch = true;
                 // A press that starts over UI, or while a UI object is selected, does not start a
                 // draw.
                 if (EventSystem.current.currentSelectedGameObject != null || EventSystem.current.IsPointerOverGameObject(0))
                 {
                     return;
                 }
+                isTouch = true;
                 this.isPressed = true;
                 // Stored in viewport units (0–1), so drag distance does not depend on screen
                 // resolution.

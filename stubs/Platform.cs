@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(string name) => key == name;
 
-        public static bool GetKey(KeyCode code) => key == code.ToString().ToLowerInvariant();
+        public static bool GetKeyDown(KeyCode code) => key == code.ToString().ToLowerInvariant();
 
         public static bool GetMouseButtonDown(int button) => button == 0 && buttonPressed;
 

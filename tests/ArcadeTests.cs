@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class ArcadeTests
@@ -30,6 +31,9 @@ public class ArcadeTests
     {
         Session game = new Session();
         game.StartLevel(1);
+        EventSystem.current.currentSelectedGameObject = Shooter.shooterr.gameObject;
+        game.Run("shoot 0.1 -0.05 1.2");
+        EventSystem.current.currentSelectedGameObject = null;
         Assert.DoesNotContain("sound: arrowShots[0] (x2)", game.Run("shoot 0.1 -0.05 0.5"));
         Assert.Equal("False", game.Show("Shooter.isArrowShooted"));
         game.Run("wait 2", "shoot 0.49 0 1.2");
@@ -179,6 +183,7 @@ public class ArcadeTests
     {
         Session game = new Session();
         game.StartLevel(1);
+        Assert.Equal(1f, Time.timeScale);
         game.Run("key escape");
         Assert.Equal("active", game.Show("GameController.PanelPause"));
         Assert.Equal(0f, Time.timeScale);

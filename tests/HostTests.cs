@@ -26,4 +26,18 @@ public class HostTests
             Assert.DoesNotContain(game.Lines, l => l.StartsWith("exception:"));
         }
     }
+
+    [Fact]
+    public void WithNoBowChosenTheHelpPanelStillOffersPlay()
+    {
+        foreach ((string[] start, string controller) in new[] {
+            (new[] { "call MenuController.LoadScene 4" }, "ControllerDistance"), (new[] { "call MenuController.LoadScene 5" }, "ControllerTimeAttack"),
+            (new[] { "call MenuController.Equip_Bow_Btn 1", "call MenuController.Companion_Mode", "wait 4", "call GameController.ClearData", "call GameController.Restart" }, "Controller1V1") })
+        {
+            Session game = new Session();
+            game.Run(start);
+            game.Run("wait 4");
+            Assert.Equal("active", game.Show(controller + ".Play_Button"));
+        }
+    }
 }

@@ -40,6 +40,24 @@ public class ModeTests
     }
 
     [Fact]
+    public void APlayerWithArrowsLeftShootsOnAloneOnceTheOtherRunsOut()
+    {
+        Session game = StartMode("call MenuController.Companion_Mode", "Controller1V1");
+        foreach (string ring in new[] { "10", "7", "5", "3", "1" }) game.Shoot(ring);
+        for (int arrow = 1; arrow <= 9; arrow++) game.Shoot("deadZone");
+        Assert.Equal("5", game.Show("Controller1V1.arrowsCountTxt"));
+        Assert.Equal("0", game.Show("Controller1V1.arrows2CountTxt"));
+        for (int arrow = 1; arrow <= 5; arrow++)
+        {
+            game.Shoot("deadZone");
+            Assert.Equal("Player's Turn", game.Show("Controller1V1.Player_Turn_Text"));
+        }
+        Assert.Equal("0", game.Show("Controller1V1.arrows2CountTxt"));
+        game.Run("wait 4");
+        Assert.Equal("active", game.Show("Controller1V1.Panel_Game_Complete"));
+    }
+
+    [Fact]
     public void AMatchOfMissesIsADraw()
     {
         Session game = StartMode("call MenuController.Companion_Mode", "Controller1V1");
