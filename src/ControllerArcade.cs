@@ -844,7 +844,7 @@ public class ControllerArcade : MonoBehaviour
 		{
 			pop_t_comboScore.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(hitPoint.position - new Vector3(0, 2, 0));// Texts positions
 			// Texts movments and scales anims
-			pop_t_comboScore.GetComponent<Transformer>().MoveTo((Vector3) GameController.data.WorldToCanvasPosition(scoreTxt.transform.position), 1, 0.5f);
+			pop_t_comboScore.GetComponent<Transformer>().MoveTo(GameController.data.WorldToCanvasPosition(scoreTxt.transform.position), 1, 0.5f);
 			// The combo text starts at zero scale so that the punch grows it from nothing.
 			pop_t_comboScore.transform.localScale = Vector3.zero;
 			pop_t_comboScore.GetComponent<Transformer>().ScalePunch(Vector3.one, 0.5f, 1, 1);
@@ -856,7 +856,7 @@ public class ControllerArcade : MonoBehaviour
 			
 			pop_t_arrow.text = "+" + arrowsBonus;
 			pop_t_arrow.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(hitPoint.position - new Vector3(-0.5f, 0, 0));	// Texts positions 
-			pop_t_arrow.GetComponent<Transformer>().MoveTo((Vector3) GameController.data.WorldToCanvasPosition(arrowsCountTxt.transform.position), 1.5f, 0.5f); // Texts movments and scales anims
+			pop_t_arrow.GetComponent<Transformer>().MoveTo(GameController.data.WorldToCanvasPosition(arrowsCountTxt.transform.position), 1.5f, 0.5f); // Texts movments and scales anims
 			pop_t_arrow.GetComponent<Transformer>().ScalePunch(Vector3.one, 0.5f, 1, 1.5f);
 		}
 		// comboScore is added through AddScore rather than directly, so the score text and the

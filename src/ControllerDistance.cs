@@ -128,7 +128,7 @@ public class ControllerDistance : MonoBehaviour
             {
                 // The intro is only read aloud if a bow or arrow has been chosen; otherwise the
                 // method returns after scheduling the Play button.
-                Crosstales.RTVoice.Speaker.Speak(Distance_Starting_Text.text, (AudioSource)null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
+                Crosstales.RTVoice.Speaker.Speak(Distance_Starting_Text.text, null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
             }
             else
             {
@@ -251,7 +251,7 @@ public class ControllerDistance : MonoBehaviour
 
     void my_dis_call()
     {
-        Crosstales.RTVoice.Speaker.Speak(distance.ToString()+"meters", (AudioSource)null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
+        Crosstales.RTVoice.Speaker.Speak(distance.ToString()+"meters", null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
     }
 
     void waittoplay()
@@ -268,7 +268,7 @@ public class ControllerDistance : MonoBehaviour
    
         // A miss resets every combo counter but still uses one shot of any active bonus.
         comboHits = comboYellowHits = comboHits_bonusTarget = comboHits_bonusAim = 0;
-        Crosstales.RTVoice.Speaker.Speak("You Missed The Shot", (AudioSource)null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
+        Crosstales.RTVoice.Speaker.Speak("You Missed The Shot", null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
 
         if (bonusAimActive)
         {

@@ -141,7 +141,7 @@ public class ControllerTimeAttack : MonoBehaviour
             Play_Button.SetActive(false);
             if(PlayerPrefs.GetInt("UseBow") >0 || PlayerPrefs.GetInt("UseArrow") >0 )
             {
-                Crosstales.RTVoice.Speaker.Speak(Time_Starting_Text.text, (AudioSource)null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
+                Crosstales.RTVoice.Speaker.Speak(Time_Starting_Text.text, null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
             }
             else
             {
@@ -262,7 +262,7 @@ public class ControllerTimeAttack : MonoBehaviour
             pop_t_comboScore.transform.localScale = Vector3.zero;
             transformer.ScalePunch(Vector3.one, 0.5f, 1, 1f, 0f);
         }
-        Crosstales.RTVoice.Speaker.Speak(targetScore.ToString()+"seconds", (AudioSource)null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
+        Crosstales.RTVoice.Speaker.Speak(targetScore.ToString()+"seconds", null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
 
 
 
@@ -284,7 +284,7 @@ public class ControllerTimeAttack : MonoBehaviour
 
         // A miss also clears the running combo score.
         comboHits = comboYellowHits = comboHits_bonusTarget = comboHits_bonusAim =  comboScore = 0;
-        Crosstales.RTVoice.Speaker.Speak("You Missed The Shot", (AudioSource)null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
+        Crosstales.RTVoice.Speaker.Speak("You Missed The Shot", null, Crosstales.RTVoice.Speaker.VoiceForName(VoiceName), true, 1, 1, 1, string.Empty);
         if (bonusAimActive)
         {
             bonusAimThrows++;

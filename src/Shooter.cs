@@ -93,7 +93,7 @@ public class Shooter : MonoBehaviour {
 
         for (int i = 0; i < this.trajectoryPointsCount; i++)
         {
-            GameObject Ghost = (GameObject)Object.Instantiate(this.ExtendedCrosshairPrefab);
+            GameObject Ghost = Object.Instantiate(this.ExtendedCrosshairPrefab);
             Ghost.transform.parent = dots.transform;
             Ghost.GetComponent<Renderer>().enabled = false;
             this.TrajectoryPoints.Insert(i, Ghost);
@@ -229,7 +229,7 @@ public class Shooter : MonoBehaviour {
                 else
                 {
                     // The force comes from the drag vector. angle_Z makes the bow face along it.
-                    this.ThrowForce = (Vector3)this.GetForceFrom(mouseStartPos, Camera.main.ScreenToViewportPoint(Input.mousePosition));
+                    this.ThrowForce = this.GetForceFrom(mouseStartPos, Camera.main.ScreenToViewportPoint(Input.mousePosition));
                     this.power = this.ThrowForce.magnitude;
 
                     this.angle_Y = 0f;
@@ -338,7 +338,7 @@ public class Shooter : MonoBehaviour {
 
     void AddPoolArrow(Vector3 newPos)
     {
-        GameObject arrow = (GameObject)Object.Instantiate(this.ArrowPrefab);
+        GameObject arrow = Object.Instantiate(this.ArrowPrefab);
         arrow.SetActive(false);
 
         this.Arrows.Add(arrow);
