@@ -80,8 +80,8 @@ public class Arrow : MonoBehaviour
     {
 
         thrown = false;
-        failed = thrown;
-        hitted = failed;
+        failed = false;
+        hitted = false;
         delayTimer = 0f;
 
     }

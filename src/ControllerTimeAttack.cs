@@ -325,7 +325,6 @@ public class ControllerTimeAttack : MonoBehaviour
         FinalScoreValue.text = score.ToString();
 
         UpdateLamps();
-        UpdateLamps();
 
         Invoke("GoNextArrow", 1f);
         // A new arrow spawns only while time remains, at a random point in the spawn area.

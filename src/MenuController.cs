@@ -109,7 +109,6 @@ public class MenuController : MonoBehaviour
         }
 
         GameManager.Instance.Selected_Level = 0;
-        GameManager.Instance.Selected_Level = 0;
        
         Time.timeScale = 1.0f;
 
@@ -176,22 +175,6 @@ public class MenuController : MonoBehaviour
        // isShop is consumed on the first frame it is seen, so the shop opens once per request and
        // can then be closed.
        if (GameManager.Instance.isShop == true)
-        {
-            Panel_Shop.SetActive(true);
-            GameManager.Instance.isShop = false;
-        }
-
-        if (isLevels == true)
-        {
-            Panel_Levels.SetActive(true);
-        }
-
-        else if (isLevels == false)
-        {
-            Panel_Levels.SetActive(false);
-        }
-
-        if (GameManager.Instance.isShop == true)
         {
             Panel_Shop.SetActive(true);
             GameManager.Instance.isShop = false;

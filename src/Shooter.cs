@@ -411,8 +411,6 @@ public class Shooter : MonoBehaviour {
         if (GameController.data.fpvMode)
         {
             FPV_CrossHair.SetActive(true);
-            float xd = Bow.transform.position.x;
-            float x_new = Mathf.Sqrt (xd / 100);
           
             if (Bow.transform.position.x >= 24) 
             {
