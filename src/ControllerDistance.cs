@@ -173,7 +173,7 @@ public class ControllerDistance : MonoBehaviour
 
         // The popup is anchored to a grandchild of the current arrow, so the arrow prefab must
         // keep that child layout.
-        Transform bonfireTransform = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
+        Transform hitPoint = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
 
         // The aim combo counts every hit until it fills; once the bonus is on, each shot (hit or
         // miss) uses one of its bonusAimLife shots.
@@ -235,7 +235,7 @@ public class ControllerDistance : MonoBehaviour
         // Color bands: 9-10 uses colors[0], 7-8 [1], 5-6 [2], 3-4 [3], anything lower [4].
         pop_t_targetScore.color = targetScore > 8 ? colors[0] : targetScore > 6 ? colors[1] : targetScore > 4 ? colors[2] : targetScore > 2 ? colors[3] : colors[4];
         pop_t_targetScore.text = targetScore.ToString("F0");
-        pop_t_targetScore.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(bonfireTransform.position + new Vector3(0, 1.5f, 0));
+        pop_t_targetScore.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(hitPoint.position + new Vector3(0, 1.5f, 0));
         Transformer Transformer = pop_t_targetScore.GetComponent<Transformer>();
         Transformer.ScalePunch(Vector3.one, 0.5f, 1, 0.25f, 0f);
         // Starts the popup upside down so the 180-degree rotate tween ends upright.
@@ -264,7 +264,7 @@ public class ControllerDistance : MonoBehaviour
     {
         
         // Also assumes the current arrow has that grandchild, even though it is not used here.
-        Transform bonfireTransform = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
+        Transform hitPoint = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
    
         // A miss resets every combo counter but still uses one shot of any active bonus.
         comboHits = comboYellowHits = comboHits_bonusTarget = comboHits_bonusAim = 0;

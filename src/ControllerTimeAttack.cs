@@ -185,7 +185,7 @@ public class ControllerTimeAttack : MonoBehaviour
 
         comboHits++;
 
-        Transform bonfireTransform = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
+        Transform hitPoint = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
 
         if (!bonusAimActive)
         {
@@ -241,7 +241,7 @@ public class ControllerTimeAttack : MonoBehaviour
 
         pop_t_targetScore.color = targetScore > 8 ? colors[0] : targetScore > 6 ? colors[1] : targetScore > 4 ? colors[2] : targetScore > 2 ? colors[3] : colors[4];
         pop_t_targetScore.text = comboHits > 1 ? "+" + targetScore.ToString("F0") : "+" + targetScore.ToString("F0");
-        pop_t_targetScore.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(bonfireTransform.position + new Vector3(0, 1.5f, 0));
+        pop_t_targetScore.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(hitPoint.position + new Vector3(0, 1.5f, 0));
         Transformer Transformer = pop_t_targetScore.GetComponent<Transformer>();
         Transformer.ScalePunch(Vector3.one, 0.5f, 1, 0.25f, 0f);
 
@@ -253,7 +253,7 @@ public class ControllerTimeAttack : MonoBehaviour
         if (comboHits > 1)
         {
             pop_t_comboScore.text = "+" + comboScore.ToString();
-            pop_t_comboScore.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(bonfireTransform.position - new Vector3(0, 2, 0));
+            pop_t_comboScore.GetComponent<RectTransform>().anchoredPosition = GameController.data.WorldToCanvasPosition(hitPoint.position - new Vector3(0, 2, 0));
             Transformer transformer = pop_t_comboScore.GetComponent<Transformer>();
             transformer.MoveTo(
                 GameController.data.WorldToCanvasPosition(scoreTxt.transform.position),
@@ -280,7 +280,7 @@ public class ControllerTimeAttack : MonoBehaviour
     }
     void Fail()
     {
-        Transform bonfireTransform = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
+        Transform hitPoint = shooter.currentArrow.transform.GetChild(0).transform.GetChild(0);
 
         // A miss also clears the running combo score.
         comboHits = comboYellowHits = comboHits_bonusTarget = comboHits_bonusAim =  comboScore = 0;
