@@ -223,7 +223,7 @@ public class Shooter : MonoBehaviour {
                     angle_Y = -mouseVector.x * 60f;
                     angle_Z = -mouseVector.y * 40f;
                     power += 100 * Time.deltaTime;
-                    power = Mathf.Clamp(power, 0.2f, 45f);
+                    power = Mathf.Clamp(power, 0.2f, this.maxPowerX);
 
                 }
                 else
